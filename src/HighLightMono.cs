@@ -1,15 +1,10 @@
 using UnityEngine;
 using System;
-using network;
 using SLua;
-using LogSys;
 using UnityEngine.UI;
 using Utils;
 using UI.Controller;
-using Random = UnityEngine.Random;
-using Framework;
 using sluaAux;
-using UI.CameraEffect;
 
 /// <summary>
 /// Sets the material colour of this object's Image or RawImage to an equal r, g, b level with alpha

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Framework;
 using sluaAux;
 
 //摇奖转盘

@@ -1,0 +1,19 @@
+namespace Utils
+{
+	/// <summary>
+	/// One shared instance of T, made on first use.
+	/// </summary>
+	public class Singleton<T> where T : class, new()
+	{
+		private static T instance;
+
+		public static T getInstance()
+		{
+			if (instance == null)
+			{
+				instance = new T();
+			}
+			return instance;
+		}
+	}
+}
