@@ -29,6 +29,10 @@ public class MouseEventMono : MonoBehaviour
 		{
 			onHover(gameObject);
 		}
+		if (isOver)
+		{
+			RunLuaCallback(1);
+		}
 	}
 	
 	void OnDragOver(object draggedObject)
@@ -58,6 +62,10 @@ public class MouseEventMono : MonoBehaviour
 		{
 			onMouseUp(gameObject);
 		}
+		if (isPressed)
+		{
+			RunLuaCallback(2);
+		}
 	}
 	
 	void OnClick()
@@ -66,6 +74,7 @@ public class MouseEventMono : MonoBehaviour
 		{
 			onClick(gameObject);
 		}
+		RunLuaCallback(3);
 	}
 	
 	/// <summary>
