@@ -49,7 +49,7 @@ public class HighLightMono : MonoBehaviour
 		{
 			return;
 		}
-		if (reverseMat != null)
+		if (reverseMat == null)
 		{
 			reverseMat = sprite != null ? sprite.material : raw_sprite.material;
 		}
@@ -140,8 +140,8 @@ public class HighLightMono : MonoBehaviour
 		{
 			tmpMyMat.color = tmpColor;
 		}
-		// Only an exact 1.0 swaps back to reverseMat. An animated run lands on exactly 1.0 because
-		// of the clamp to fToValue.
+		// Only an exact 1.0 swaps back to reverseMat, and any other value puts the tint material back.
+		// An animated run lands on exactly 1.0 because of the clamp to fToValue.
 		if (val == 1.0f)
 		{
 			if (sprite != null && reverseMat != null)
@@ -152,6 +152,25 @@ public class HighLightMono : MonoBehaviour
 			{
 				raw_sprite.material = reverseMat;
 			}
+		}
+		else
+		{
+			if (sprite != null)
+			{
+				sprite.material = bUseCommonMat ? tmpCommonMat : tmpMyMat;
+			}
+			if (raw_sprite != null)
+			{
+				raw_sprite.material = bUseCommonMat ? tmpCommonMat : tmpMyMat;
+			}
+		}
+	}
+
+	void OnDestroy()
+	{
+		if (tmpMyMat != null)
+		{
+			Destroy(tmpMyMat);
 		}
 	}
 
@@ -233,7 +252,7 @@ public class HighLightMono : MonoBehaviour
 		{
 			return;
 		}
-		if (reverseMat != null)
+		if (reverseMat == null)
 		{
 			reverseMat = sprite != null ? sprite.material : raw_sprite.material;
 		}
@@ -308,7 +327,7 @@ public class HighLightMono : MonoBehaviour
 	}
 	public static void Reverse(GameObject obj, bool bRecursion)
 	{
-		if (reverseMat != null) {return;}
+		if (reverseMat == null) {return;}
 		if (bRecursion)
 		{
 			Image[] sprites = obj.GetComponentsInChildren<Image>();

@@ -87,8 +87,9 @@ public class MapDragEvent : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 		isDraging = false;
 
 		GameObject endObj = null;
-		// With bFindParent, the drop target is the parent of the object the pointer ray hit.
-		if(bFindParent)
+		// With bFindParent, the drop target is the parent of the object the pointer ray hit; with no
+		// hit it is null.
+		if(bFindParent && eventData.pointerCurrentRaycast.gameObject != null)
 		{
 			endObj = eventData.pointerCurrentRaycast.gameObject.transform.parent.gameObject;
 		}

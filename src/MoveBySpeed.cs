@@ -22,8 +22,8 @@ public class MoveBySpeed : MonoBehaviour {
 
 	void Update () 
 	{
-        // GetSpeed treats a negative speed as 0, so it moves nothing.
-        if (isPause || GetSpeed() < 0.001f)
+        // GetSpeed treats a negative speed as 0, so it moves nothing unless a smooth change ramps it.
+        if (isPause || (GetSpeed() < 0.001f && !bChangeSmoothly))
         {
             return;
         }

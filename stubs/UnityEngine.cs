@@ -229,6 +229,13 @@ namespace UnityEngine
 		{
 			return !ReferenceEquals(exists, null);
 		}
+
+		/// <summary>
+		/// No renderer holds an asset's memory here, so there is nothing to free.
+		/// </summary>
+		public static void Destroy(Object obj)
+		{
+		}
 	}
 
 	public class GameObject : Object

@@ -98,5 +98,6 @@ public class HighLightMonoTests
 		HighLightMono.ToReverse(icon, 0.3f);
 		Host.Frames(3, 0.05f);
 		AssertTint(icon.GetComponent<Image>(), 1f);
+		Assert.Same(Graphic.defaultGraphicMaterial, icon.GetComponent<Image>().material);
 	}
 }

@@ -29,7 +29,7 @@ public class MapDragEventTests
 		drag.bFindParent = bFindParent;
 		drag.onBeginDrag = go => seen.Add("begin " + go.name);
 		drag.onDrag = go => seen.Add("drag " + go.name);
-		drag.onEndDrag = (go, to) => seen.Add("end " + go.name + " " + to.name);
+		drag.onEndDrag = (go, to) => seen.Add("end " + go.name + " " + to?.name);
 		Engine.PlayFrame(0.02f);
 		drag.OnBeginDrag(new PointerEventData { position = new Vector2(112, 14) });
 		drag.OnDrag(new PointerEventData { position = new Vector2(150, 60) });
@@ -52,9 +52,12 @@ public class MapDragEventTests
 	}
 
 	[Fact]
-	public void WithoutFindParentTheHitObjectIsTheTarget()
+	public void WithoutFindParentTheHitObjectIsTheTargetAndNoHitGivesNull()
 	{
-		Drag(false);
+		MapDragEvent drag = Drag(false);
 		Assert.Equal("end Tile Hit", seen[2]);
+		drag.bFindParent = true;
+		drag.OnEndDrag(new PointerEventData());
+		Assert.Equal("end Tile ", seen[3]);
 	}
 }

@@ -43,5 +43,9 @@ public class MoveBySpeedTests
 		move.SetSpeedSmoothly(10, 1);
 		Host.Frames(3, 0.5f);
 		Assert.Equal(10f, move.GetSpeed());
+		move.SetSpeed(0);
+		move.SetSpeedSmoothly(8, 1);
+		Host.Frames(2, 0.5f);
+		Assert.Equal(8f, move.GetSpeed());
 	}
 }
