@@ -114,12 +114,12 @@ public class HighLightMono : MonoBehaviour
 						fStep = 0.0f;
 					}
 				}
-				SetHightLight(fValue);
+				SetHighLight(fValue);
 			}
 		}
 	}
 
-	private void SetHightLight(float val)
+	private void SetHighLight(float val)
 	{
 		if (sprite == null && raw_sprite == null)
 		{
@@ -183,7 +183,7 @@ public class HighLightMono : MonoBehaviour
 		// A non-positive speed applies the value at once instead of animating.
 		if (speed <= 0)
 		{
-			SetHightLight(val);
+			SetHighLight(val);
 			return;
 		}
 
@@ -202,7 +202,7 @@ public class HighLightMono : MonoBehaviour
 		}
 		if (speed <= 0)
 		{
-			SetHightLight(1.0f);
+			SetHighLight(1.0f);
 			return;
 		}
 		
@@ -211,7 +211,7 @@ public class HighLightMono : MonoBehaviour
 		fChangeSpeed = speed;
 	}
 
-	public void FromTo(float fromeVal, float toVal, float speed)
+	public void FromTo(float fromVal, float toVal, float speed)
 	{
 		if (sprite == null && raw_sprite == null)
 		{
@@ -219,11 +219,11 @@ public class HighLightMono : MonoBehaviour
 		}
 		if (speed <= 0)
 		{
-			SetHightLight(toVal);
+			SetHighLight(toVal);
 			return;
 		}
 		// The start value is applied first so the direction below is taken from it.
-		SetHightLight(fromeVal);
+		SetHighLight(fromVal);
 		fToValue = toVal;
 		fStep = (fValue < toVal) ? 1 : -1;
 		fChangeSpeed = speed;
@@ -370,8 +370,8 @@ public class HighLightMono : MonoBehaviour
 		GetComponent(obj).ToReverse(speed);
 	}
 
-	public static void FromTo(GameObject obj, float fromeVal, float toVal, float speed)
+	public static void FromTo(GameObject obj, float fromVal, float toVal, float speed)
 	{
-		GetComponent(obj).FromTo(fromeVal, toVal, speed);
+		GetComponent(obj).FromTo(fromVal, toVal, speed);
 	}
 }
