@@ -15,16 +15,14 @@ public class MapDragEvent : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 	public delegate void OnDragDelegate(GameObject startObj);
 	public delegate void OnDragEndDelegate(GameObject startObj, GameObject endObj);
 
-	public OnDragDelegate onBeginDrag
-
-		;
+	public OnDragDelegate onBeginDrag;
 	public OnDragDelegate onDrag;
 	public OnDragEndDelegate onEndDrag;
 
 	private RectTransform rt;
 	private Vector3 offSet;
 	private UnityEngine.UI.Button clickBtn;
-	private bool isDraging = false;
+	private bool isDragging = false;
 
 	private void Start()
 	{
@@ -38,7 +36,7 @@ public class MapDragEvent : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 			clickBtn.onClick.AddListener(() => 
 				{
 					// Ignores the click while a drag is in progress.
-					if(isDraging) return;
+					if(isDragging) return;
 
 					Vector3 rot = transform.localEulerAngles;
 
@@ -49,7 +47,7 @@ public class MapDragEvent : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 
 	public void OnBeginDrag(PointerEventData eventData)
 	{
-		isDraging = true;
+		isDragging = true;
 
 		Vector3 pos;
 		RectTransformUtility.ScreenPointToWorldPointInRectangle(rt, eventData.position, eventData.pressEventCamera, out pos);
@@ -84,7 +82,7 @@ public class MapDragEvent : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 
 	public void OnEndDrag(PointerEventData eventData)
 	{
-		isDraging = false;
+		isDragging = false;
 
 		GameObject endObj = null;
 		// With bFindParent, the drop target is the parent of the object the pointer ray hit; with no

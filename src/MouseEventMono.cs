@@ -10,7 +10,7 @@ using Utils;
 public class MouseEventMono : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
-	public delegate void DragDelegate(GameObject draged, GameObject to);
+	public delegate void DragDelegate(GameObject dragged, GameObject to);
 	public VoidDelegate onMouseDown;
 	public VoidDelegate onMouseUp;
 	public VoidDelegate onHover;
