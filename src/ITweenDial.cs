@@ -5,7 +5,7 @@ using sluaAux;
 //摇奖转盘
 public class ITweenDial : MonoBehaviour
 {
-    int num;
+    int itemIndex;
 
     /// <summary>
     /// Setting the index starts a spin at once. Setting it again starts another sequence.
@@ -14,11 +14,11 @@ public class ITweenDial : MonoBehaviour
     {
         get
         {
-            return num;
+            return itemIndex;
         }
         set
         {
-            num = value;
+            itemIndex = value;
             StartRotate();
         }
     }
