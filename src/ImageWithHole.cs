@@ -88,7 +88,6 @@ public class ImageWithHole : Image
 					color, new Vector2(s_UVScratch[x].x, s_UVScratch[y].y), new Vector2(s_UVScratch[x2].x, s_UVScratch[y2].y));
 			}
 		}
-		return;
 	}
 
 	private Vector4 GetAdjustedBorders(Vector4 border, Rect adjustedRect)
